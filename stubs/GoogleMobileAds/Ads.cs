@@ -1,0 +1,34 @@
+// Stand-in for the mobile ad service (not the service): a banner can be asked for, and nothing is shown.
+namespace GoogleMobileAds.Common
+{
+    /// <summary>What shows a banner; this stand-in's shows none.</summary>
+    public interface IBannerClient
+    {
+        void LoadAd(GoogleMobileAds.Api.AdRequest request);
+    }
+}
+
+namespace GoogleMobileAds.Api
+{
+    public enum AdPosition { Bottom }
+
+    public class AdSize
+    {
+        public static readonly AdSize Banner = new AdSize();
+    }
+
+    public class AdRequest
+    {
+        public class Builder
+        {
+            public AdRequest Build() => new AdRequest();
+        }
+    }
+
+    public class BannerView : GoogleMobileAds.Common.IBannerClient
+    {
+        public BannerView(string adUnitId, AdSize adSize, AdPosition position) { }
+
+        public void LoadAd(AdRequest request) { }
+    }
+}
