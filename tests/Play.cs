@@ -18,6 +18,7 @@ static class Play
         Host.Reset();
         Console.SetError(TextWriter.Null);
         MySingleton.Instance = (MySingleton)Activator.CreateInstance(typeof(MySingleton), true);
+        Application.dataPath = AppContext.BaseDirectory;
         Application.persistentDataPath = Directory.CreateTempSubdirectory("save").FullName;
         return Path.Combine(Application.persistentDataPath, "UserData.xml");
     }

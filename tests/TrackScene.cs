@@ -27,14 +27,15 @@ class TrackScene
         head = new GameObject("h_cabeca_3D");
         head.AddComponent<AudioSource>();
         head.AddComponent<Detect_Crash>();
-        camera = new GameObject("MainCamera");
-        camera.AddComponent<Camera>();
-        camera.AddComponent<CameraFollow>();
         flag = new GameObject("pau_bandeira");
         flag.transform.position = new Vector3(lineX + 5, 2, 0);
         GameObject line = new GameObject("linha_chegada");
         line.transform.position = new Vector3(lineX, 0, 0);
         line.AddComponent<finish_line>();
+        // The camera comes after the finish line, so that it frames the flag pole after the finish.
+        camera = new GameObject("MainCamera");
+        camera.AddComponent<Camera>();
+        camera.AddComponent<CameraFollow>();
         new GameObject("bike_unlock").AddComponent<Bike_Unlock_Check>();
         levelX = new GameObject("LevelX");
         levelX.SetActive(false);
