@@ -39,10 +39,12 @@ static class Play
         Host.Frame();
     }
 
+    /// <summary>Presses and releases the button, then runs a frame that shows the result.</summary>
     public static void Click(string button)
     {
         Mouse(EventType.MouseDown, button);
         Mouse(EventType.MouseUp, button);
+        Host.Frame();
     }
 
     /// <summary>A click on a scene object, as the host delivers the mouse messages.</summary>

@@ -240,7 +240,6 @@ public class PauseTests
         Assert.DoesNotContain((AudioSource[])Object.FindObjectsOfType(typeof(AudioSource)), audio => audio.isPlaying);
         Click("Resume");
         Assert.Equal(1, Time.timeScale);
-        Host.Frame();
         Assert.Null(Shown(" - Game Paused - "));
     }
 
