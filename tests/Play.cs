@@ -23,6 +23,14 @@ static class Play
         return Path.Combine(Application.persistentDataPath, "UserData.xml");
     }
 
+    /// <summary>Leaves a save as an earlier run would, then forgets the shared state, as a restart does.</summary>
+    public static void Saved(Action<MySingleton> earlierRun)
+    {
+        earlierRun(Game);
+        _GameSaveLoad_Handler.Instance.mySaveToXML();
+        MySingleton.Instance = (MySingleton)Activator.CreateInstance(typeof(MySingleton), true);
+    }
+
     public static void Frames(int count)
     {
         for (int i = 0; i < count; i++) Host.Frame();

@@ -1,4 +1,3 @@
-using GlobalNameSpace;
 using UnityEngine;
 using Xunit;
 using static Play;
@@ -9,11 +8,11 @@ public class TrackTests
     public void HUD_shows_speed_times_score_and_starts_paused()
     {
         Fresh();
-        Game.faseX_besttime[1] = 75.37f;
-        Game.pontos = 12;
-        _GameSaveLoad_Handler.Instance.mySaveToXML();
-        Game.faseX_besttime[1] = 0;
-        Game.pontos = 0;
+        Saved(earlier =>
+        {
+            earlier.faseX_besttime[1] = 75.37f;
+            earlier.pontos = 12;
+        });
 
         TrackScene track = new TrackScene();
         Assert.Equal(0, Time.timeScale);
