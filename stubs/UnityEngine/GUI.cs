@@ -37,7 +37,6 @@ namespace UnityEngine
         public string kind;
         public string text;
         public Rect rect;
-        public override string ToString() => $"{kind} \"{text}\"";
     }
 
     public static class GUI

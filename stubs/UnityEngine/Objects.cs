@@ -9,11 +9,10 @@ namespace UnityEngine
     {
         public virtual string name { get; set; }
 
-        /// <summary>Removes a component from its object, or an object from the scene.</summary>
+        /// <summary>Removes a component from its object.</summary>
         public static void Destroy(Object obj)
         {
             if (obj is Component component) component.gameObject.components.Remove(component);
-            if (obj is GameObject gameObject) Host.scene.Remove(gameObject);
         }
 
         /// <summary>Every component of that type on the scene's active objects, in an array of that type.</summary>

@@ -86,7 +86,7 @@ namespace UnityEngine
 
     public enum KeyCode { A = 97, D = 100 }
 
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+    public enum TouchPhase { Began, Ended }
 
     public struct Touch
     {
