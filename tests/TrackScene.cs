@@ -55,6 +55,9 @@ class TrackScene
     /// <summary>Moves the bike frame and rider as the physics would.</summary>
     public void Ride(float speed) => frame.rigidbody.velocity = body.rigidbody.velocity = new Vector3(speed, 0, 0);
 
+    /// <summary>The rider's head hits something at that speed, as the host delivers a collision.</summary>
+    public void Hit(float speed) => head.SendMessage("OnCollisionEnter", new Collision { relativeVelocity = new Vector3(0, -speed, 0) });
+
     /// <summary>Presses "Acc" and rides on until the finish, then one frame more.</summary>
     public void RideToFinish(float speed)
     {

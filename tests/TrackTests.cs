@@ -176,16 +176,13 @@ public class RiderTests
         Assert.Equal(before + 0.3f, sky.renderer.material.mainTextureOffset.x, 4);
     }
 
-    static void Hit(TrackScene track, float speed) =>
-        track.head.SendMessage("OnCollisionEnter", new Collision { relativeVelocity = new Vector3(0, -speed, 0) });
-
     [Fact]
     public void A_light_hit_scrapes_for_1_s_and_a_hard_one_breaks_the_rider_off_the_bike()
     {
         Fresh();
         TrackScene track = new TrackScene();
         Click("Acc");
-        Hit(track, 5);
+        track.Hit(5);
         Frames(45);
         Assert.True(track.head.audio.isPlaying);
         Frames(10);
@@ -193,7 +190,7 @@ public class RiderTests
         Assert.False(Game.caiu);
 
         track.Ride(20);
-        Hit(track, 12);
+        track.Hit(12);
         Host.Frame();
         Assert.True(Game.caiu);
         Assert.Empty(track.rearWheel.GetComponents<HingeJoint>());
@@ -211,10 +208,10 @@ public class RiderTests
         Fresh();
         Game.bicicleta = 5;
         TrackScene track = new TrackScene();
-        Hit(track, 12);
+        track.Hit(12);
         Host.Frame();
         Assert.False(Game.caiu);
-        Hit(track, 41);
+        track.Hit(41);
         Host.Frame();
         Assert.True(Game.caiu);
     }
@@ -263,7 +260,7 @@ public class PauseTests
         Fresh();
         TrackScene track = new TrackScene();
         Click("Acc");
-        track.head.SendMessage("OnCollisionEnter", new Collision { relativeVelocity = new Vector3(12, 0, 0) });
+        track.Hit(12);
         Frames(140);
         Assert.Null(Shown(" - You crashed - "));
         Frames(20);
