@@ -24,22 +24,30 @@ namespace UnityEngine
         public int sortingOrder { get; set; }
     }
 
-    /// <summary>Plays no sound: it keeps whether it plays and, frame by frame, how far.</summary>
+    /// <summary>Plays no sound: it keeps whether it plays and, frame by frame, how far. Play after Pause goes on from there.</summary>
     public class AudioSource : Component
     {
+        private bool paused;
         public float volume { get; set; } = 1;
         public bool isPlaying { get; private set; }
         public float time { get; set; }
 
         public void Play()
         {
+            if (!paused) time = 0;
             isPlaying = true;
-            time = 0;
+            paused = false;
+        }
+
+        public void Pause()
+        {
+            paused = paused || isPlaying;
+            isPlaying = false;
         }
 
         public void Stop()
         {
-            isPlaying = false;
+            isPlaying = paused = false;
             time = 0;
         }
     }

@@ -86,10 +86,11 @@ namespace UnityEngine
 
     public enum KeyCode { A = 97, D = 100 }
 
-    public enum TouchPhase { Began, Ended }
+    public enum TouchPhase { Began, Moved, Stationary, Ended }
 
     public struct Touch
     {
+        public int fingerId { get; set; }
         public Vector2 position { get; set; }
         public TouchPhase phase { get; set; }
     }
