@@ -129,7 +129,8 @@ public class Bike_Unlock_Check : MonoBehaviour {
 			if (instSingleton.bike4_criterio1() && instSingleton.bike4_criterio2() && !user_clicked_ok) {
 				instSingleton.bike4_unlocked = true; // desbloqueou a bike 4
 				popup_new_bike = true; // abrir a janelinha
-				if (Social.localUser.authenticated) {
+				// The garage may have reported bikes 4 and 5 already.
+				if (Social.localUser.authenticated && instSingleton.primeiro_report("grp.bikedownhill.achievement.unlockspeedbike")) {
 					Social.ReportProgress("grp.bikedownhill.achievement.unlockspeedbike", 100, HandleProgressReported);
 				}
 			 }
@@ -138,7 +139,7 @@ public class Bike_Unlock_Check : MonoBehaviour {
 			if (instSingleton.bike5_criterio1() && instSingleton.bike5_criterio2() && instSingleton.bike5_criterio3() && !user_clicked_ok) {
 				instSingleton.bike5_unlocked = true; // desbloqueou a bike 5
 				popup_new_bike = true; // abrir a janelinha
-				if (Social.localUser.authenticated) {
+				if (Social.localUser.authenticated && instSingleton.primeiro_report("grp.bikedownhill.achievement.unlockstrangebike")) {
 					Social.ReportProgress("grp.bikedownhill.achievement.unlockstrangebike", 100, HandleProgressReported);
 				}
 			}

@@ -286,12 +286,12 @@ public class MenuButtons : MonoBehaviour {
 		if (this_bike_is_unlocked) {
 			renderer.material.color = Color.white;
 				
-			// While bike 4 or 5 stays unlocked and the user is signed in, progress is reported
-			// every frame, and each success adds points.
-			if (numero_da_bike == 4 && Social.localUser.authenticated) {
+			// Once bike 4 or 5 is unlocked and the user is signed in, its progress is reported, and
+			// its points given, the first time only.
+			if (numero_da_bike == 4 && Social.localUser.authenticated && instSingleton.primeiro_report("grp.bikedownhill.achievement.unlockspeedbike")) {
 						Social.ReportProgress("grp.bikedownhill.achievement.unlockspeedbike", 100.0f, HandleProgressReported);
 					}
-			if (numero_da_bike == 5 && Social.localUser.authenticated) {
+			if (numero_da_bike == 5 && Social.localUser.authenticated && instSingleton.primeiro_report("grp.bikedownhill.achievement.unlockstrangebike")) {
 				Social.ReportProgress("grp.bikedownhill.achievement.unlockstrangebike", 100.0f, HandleProgressReported);
 			}
 				
@@ -443,7 +443,7 @@ public class MenuButtons : MonoBehaviour {
 				if (instSingleton.beginner_star_total + instSingleton.intermediate_star_total >= 40) {
 					renderer.material.color = Color.white;
 					advanced_locked = false;
-					if (Social.localUser.authenticated) {
+					if (Social.localUser.authenticated && instSingleton.primeiro_report("grp.bikedownhill.achievement.unlockadvanced")) {
 						Social.ReportProgress("grp.bikedownhill.achievement.unlockadvanced", 100.0f, HandleProgressReported);
 					}
 				}	else {
@@ -496,8 +496,8 @@ public class MenuButtons : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Draws the erase-progress dialog. The "YES" button resets progress, best times, bikes, points
-	/// and trick records, saves, and reloads scene 0.
+	/// Draws the erase-progress dialog. The "YES" button resets progress, best times, bikes, points,
+	/// trick records and reported achievements, saves, and reloads scene 0.
 	/// </summary>
 	void ShowGUInovojogo(int windowID) {
 		GUI.Label(new Rect(150, 100, 600, 200), "\nAre you sure you wish to ERASE all progress?", myLabelStyle);
@@ -526,6 +526,7 @@ public class MenuButtons : MonoBehaviour {
 			instSingleton.front_flip_max_amount = 0;
 			instSingleton.front_wheeling_max_time = 0;
 			instSingleton.rear_wheeling_max_time = 0;
+			instSingleton.achievements_reportados.Clear();
                         instGameSave_handler.mySaveToXML ();
                         Application.LoadLevel(0);
 			popup_novojogo = false; 

@@ -173,27 +173,26 @@ public class StarsTotalMainMenu : MonoBehaviour
 
     //Reporta os achievements
 
-    if ( (instSingleton.beginner_star_total == 30) && (Social.localUser.authenticated) )
+    if ( (instSingleton.beginner_star_total == 30) && (Social.localUser.authenticated) && instSingleton.primeiro_report("grp.bikedownhill.achievement.3starbeginner") )
       {
         Social.ReportProgress("grp.bikedownhill.achievement.3starbeginner", 100, HandleProgressReported);
         Debug.Log("grp.bikedownhill.achievement.3starbeginner");
       }
 
-      if ( (instSingleton.intermediate_star_total == 30) && (Social.localUser.authenticated) )
+      if ( (instSingleton.intermediate_star_total == 30) && (Social.localUser.authenticated) && instSingleton.primeiro_report("grp.bikedownhill.achievement.3starintermediate") )
       {
         Social.ReportProgress("grp.bikedownhill.achievement.3starintermediate", 100, HandleProgressReported);
         Debug.Log("grp.bikedownhill.achievement.3starintermediate");
       }
 
-      if ( (instSingleton.advanced_star_total == 30) && (Social.localUser.authenticated) )
+      if ( (instSingleton.advanced_star_total == 30) && (Social.localUser.authenticated) && instSingleton.primeiro_report("grp.bikedownhill.achievement.3staradvanced") )
       {
         Social.ReportProgress("grp.bikedownhill.achievement.3staradvanced", 100, HandleProgressReported);
         Debug.Log("grp.bikedownhill.achievement.3staradvanced");
       }
 
-      // user_total_stars is only worked out in Update, so on the first frame this check uses the
-      // value left from earlier.
-      if ( (instSingleton.user_total_stars == 90) && (Social.localUser.authenticated) )
+      // The three totals are summed here, since user_total_stars is only worked out in Update.
+      if ( (instSingleton.beginner_star_total + instSingleton.intermediate_star_total + instSingleton.advanced_star_total == 90) && (Social.localUser.authenticated) && instSingleton.primeiro_report("grp.bikedownhill.achievement.3starentiregame") )
       {
         Social.ReportProgress("grp.bikedownhill.achievement.3starentiregame", 100, HandleProgressReported);
         Debug.Log("grp.bikedownhill.achievement.3starentiregame");

@@ -223,9 +223,9 @@ public class bikeStatus_init  : MonoBehaviour {
 	    GUI.SetNextControlName("velocity_label");
         GUI.Label (labelVelocityRect, str_vel, myLabelStyle);
 
-     // This check runs on every GUI event while the speed is at least 250, so it can report, and
-     // add points, many times.
-     if ((Mathf.Abs((int)(instSingleton.current_velocity *3)) >= 250) && (Social.localUser.authenticated) )
+     // This check runs on every GUI event while the speed is at least 250; it reports, and adds
+     // points, only the first time.
+     if ((Mathf.Abs((int)(instSingleton.current_velocity *3)) >= 250) && (Social.localUser.authenticated) && instSingleton.primeiro_report("grp.bikedownhill.achievement.speedup250") )
      {
       Social.ReportProgress("grp.bikedownhill.achievement.speedup250", 100, HandleProgressReported);
      }

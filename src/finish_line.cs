@@ -205,7 +205,7 @@ public class finish_line : MonoBehaviour {
       ReportScore(instSingleton.pontos, instSingleton.leaderboardID);
 
       //Vou verificar se este é o primeiro recorde e se for dou os pontos de reconhecimento por jogar pela primeira vez
-      if ((instSingleton.fase_actual == 1) && (Social.localUser.authenticated) )
+      if ((instSingleton.fase_actual == 1) && (Social.localUser.authenticated) && instSingleton.primeiro_report("grp.bikedownhill.achievement.startplaying") )
       {
         Social.ReportProgress("grp.bikedownhill.achievement.startplaying", 100, HandleProgressReported);
       }

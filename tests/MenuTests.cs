@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using GlobalNameSpace;
 using UnityEngine;
 using Xunit;
 using static Play;
@@ -118,10 +119,13 @@ public class MenuTests
         Assert.Equal(32, Application.loadedLevel);
         Host.Frame();
 
+        // Signed in, the advanced tier's achievement gives its 100 points once.
+        Social.localUser.Authenticate(signedIn => { });
         MenuCube();
         beginner = Tier(31);
         advanced = Tier(33);
-        Host.Frame();
+        Frames(3);
+        Assert.Equal(100, Game.pontos);
         Click(advanced);
         Assert.Equal(33, Application.loadedLevel);
         Click(beginner);
@@ -176,6 +180,15 @@ public class MenuTests
         Assert.Equal(2, Game.bicicleta);
         Assert.Equal(Color.gray, Child(bike2, "zMoldura").renderer.material.color);
         Assert.Equal(Color.white, Child(bike1, "zMoldura").renderer.material.color);
+
+        // Signed in, bike 4's achievement gives its 100 points once while the garage stays open.
+        Social.localUser.Authenticate(signedIn => { });
+        Game.user_total_stars = 35;
+        Game.front_wheeling_max_time = 2;
+        GameObject bike4 = Other("bike_4", b => { b.isBikeButton = true; b.numero_da_bike = 4; }, "criterio1_bike4", "criterio2_bike4", "criterio3_bike4");
+        Frames(3);
+        Assert.Equal(Color.white, bike4.renderer.material.color);
+        Assert.Equal(100, Game.pontos);
     }
 
     [Fact]
@@ -325,6 +338,16 @@ public class MenuTests
         Assert.Equal("60", points.GetComponent<TextMesh>().text);
         Assert.Equal("Max Rear Wheeling (sec): 3", rear.GetComponent<TextMesh>().text);
         Assert.Equal("Max Front Flip in a track: 2", front.GetComponent<TextMesh>().text);
+
+        // The 30/30 achievement's 50 points are not given again on a later visit, after a restart either.
+        Application.LoadLevel(0);
+        Host.Frame();
+        MySingleton.Instance = (MySingleton)Activator.CreateInstance(typeof(MySingleton), true);
+        MenuCube();
+        Tier(32);
+        new GameObject("total_1").AddComponent<TextMesh>().gameObject.AddComponent<StarsTotalMainMenu>();
+        Host.Frame();
+        Assert.Equal(60, Game.pontos);
 
         Application.LoadLevel(31);
         Host.Frame();

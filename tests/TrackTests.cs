@@ -29,6 +29,12 @@ public class TrackTests
         Game.flagConcluido = true;
         Frames(50);
         Assert.Equal("Your Time: 00:02:00", Shown("Your Time"));
+
+        // The 250 km/h achievement gives its 100 points once, however long the speed lasts.
+        Social.localUser.Authenticate(signedIn => { });
+        track.Ride(90);
+        Frames(3);
+        Assert.Equal("Score: 112 points", Shown("Score"));
     }
 }
 

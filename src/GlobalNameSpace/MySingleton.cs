@@ -78,6 +78,10 @@ public class MySingleton {
 	public bool menuOcorreuDrag = false; 
 	
 	public int currentFase = 0;
+	/// <summary>
+	/// The achievements already reported, so that each gives its points once.
+	/// </summary>
+	public System.Collections.Generic.List<string> achievements_reportados = new System.Collections.Generic.List<string>();
 #endregion
 	
 	public Vector3 menu_position = new Vector3(1.4f, -7.2f, 0f);
@@ -189,6 +193,17 @@ public class MySingleton {
 		return true;
 		}
 		return false;
+	}
+
+	/// <summary>
+	/// True only the first time an achievement is asked for, which records it.
+	/// </summary>
+	public bool primeiro_report (string achievement) {
+		if (achievements_reportados.Contains(achievement)) {
+		return false;
+		}
+		achievements_reportados.Add(achievement);
+		return true;
 	}
 	
 	

@@ -67,6 +67,7 @@ public class UserData
         public float fase28_besttime;
         public float fase29_besttime;
         public float fase30_besttime;
+        public string[] achievements_reportados;
 
 
 

@@ -40,6 +40,7 @@ public class _GameSaveLoad_Handler {
 		myData._iUser.bike3_unlocked = instSingleton.bike3_unlocked;
 		myData._iUser.bike4_unlocked = instSingleton.bike4_unlocked;
 		myData._iUser.bike5_unlocked = instSingleton.bike5_unlocked;
+		myData._iUser.achievements_reportados = instSingleton.achievements_reportados.ToArray();
 
 		// fase1_besttime .. fase30_besttime are set on a boxed copy, which then replaces _iUser.
 		object iUser = myData._iUser;
@@ -77,6 +78,8 @@ public class _GameSaveLoad_Handler {
 		instSingleton.bike3_unlocked = myData._iUser.bike3_unlocked;
 		instSingleton.bike4_unlocked = myData._iUser.bike4_unlocked;
 		instSingleton.bike5_unlocked = myData._iUser.bike5_unlocked;
+		// A save from before this field has none.
+		instSingleton.achievements_reportados = new System.Collections.Generic.List<string>(myData._iUser.achievements_reportados ?? new string[0]);
 		for (int fase = 1; fase <= 30; fase++) {
 			instSingleton.faseX_besttime[fase] = (float) typeof(UserData.DemoData).GetField("fase" + fase + "_besttime").GetValue(myData._iUser);
 		}
