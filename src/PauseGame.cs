@@ -1,5 +1,6 @@
 using UnityEngine;
 using GlobalNameSpace;
+using System.Collections.Generic;
 
 /// <summary>
 /// Draws the pause button and the pause and crash windows, and pauses by setting Time.timeScale.
@@ -29,6 +30,7 @@ public class PauseGame : MonoBehaviour {
 	public MySingleton instSingleton = MySingleton.Instance;
 	
 	private AudioSource[] allAudioSources;
+	private List<AudioSource> audio_em_pausa = new List<AudioSource>();
 	private float caiu_agora;
 	private bool do_it_once = false;
 	
@@ -36,8 +38,11 @@ public class PauseGame : MonoBehaviour {
 	{
 		for (int i = 0; i < allAudioSources.Length; i++)
 		{
-			
-			allAudioSources[i].Stop();
+			// Paused, not stopped, and remembered, so that Resume plays on what was playing.
+			if (allAudioSources[i].isPlaying && !audio_em_pausa.Contains(allAudioSources[i])) {
+				audio_em_pausa.Add(allAudioSources[i]);
+			}
+			allAudioSources[i].Pause();
 		}
 	}
 	
@@ -102,6 +107,8 @@ public class PauseGame : MonoBehaviour {
 		
 		if (GUI.Button(new Rect(meio_da_janela_x+70, button_posx, button_larg_x, button_larg_y), "Restart", myButtonStyle)) {
 			instSingleton.flagConcluido = false;
+			// The time scale is not reset by a scene load, so the next scene would start frozen.
+			Time.timeScale = 1.0f;
 			// Scene index equals the level number, so level scenes must sit at build indices
 			// matching their numbers.
 			Application.LoadLevel(instSingleton.fase_actual);
@@ -110,6 +117,7 @@ public class PauseGame : MonoBehaviour {
 		//Menu
 		if (GUI.Button(new Rect(meio_da_janela_x+button_larg_x+110, button_posx, button_larg_x, button_larg_y), "Menu", myButtonStyle)) {
 			instSingleton.flagConcluido = false;
+			Time.timeScale = 1.0f;
 			// Levels 1-10, 11-20 and 21-30 map to the menu scenes 31, 32 and 33; a level outside
 			// 1-30 loads nothing.
 			if(instSingleton.fase_actual >=1 && instSingleton.fase_actual <=10 ){
@@ -128,6 +136,10 @@ public class PauseGame : MonoBehaviour {
 			// Clearing pause stops OnGUI from drawing the window and setting timeScale back to 0.
 			Time.timeScale = 1.0f;
 			pause = false;
+			foreach (AudioSource som in audio_em_pausa) {
+				som.Play();
+			}
+			audio_em_pausa.Clear();
 		}
 	}
 	
@@ -152,12 +164,14 @@ public class PauseGame : MonoBehaviour {
 		
 		if (GUI.Button(new Rect(meio_da_janela_x+70, button_posx, button_larg_x, button_larg_y), "Restart", myButtonStyle)) {
 			instSingleton.flagConcluido = false;
+			Time.timeScale = 1.0f;
 			Application.LoadLevel(instSingleton.fase_actual);
 		}
 		
 		//Menu
 		if (GUI.Button(new Rect(meio_da_janela_x+button_larg_x+340, button_posx, button_larg_x, button_larg_y), "Menu", myButtonStyle)) {
 			instSingleton.flagConcluido = false;
+			Time.timeScale = 1.0f;
 			if(instSingleton.fase_actual >=1 && instSingleton.fase_actual <=10 ){
 			Application.LoadLevel(31);
 			}

@@ -240,9 +240,12 @@ public class PauseTests
         Assert.NotNull(Shown(" - Game Paused - "));
         Assert.Equal(0, Time.timeScale);
         Assert.DoesNotContain((AudioSource[])Object.FindObjectsOfType(typeof(AudioSource)), audio => audio.isPlaying);
+        // At 19 nothing starts the engine sound again, so only Resume can.
+        track.Ride(19);
         Click("Resume");
         Assert.Equal(1, Time.timeScale);
         Assert.Null(Shown(" - Game Paused - "));
+        Assert.True(track.rearWheel.audio.isPlaying);
     }
 
     [Theory]
@@ -258,6 +261,7 @@ public class PauseTests
         Host.Frame();
         Click(button);
         Assert.Equal(scene, Application.loadedLevel);
+        Assert.Equal(1, Time.timeScale);
     }
 
     [Fact]
@@ -274,6 +278,7 @@ public class PauseTests
         Assert.Equal(0.25f, Time.timeScale);
         Click("Restart");
         Assert.Equal(1, Application.loadedLevel);
+        Assert.Equal(1, Time.timeScale);
     }
 }
 
