@@ -37,6 +37,8 @@ public class RodaTraseira3D : MonoBehaviour {
 	
 	private Touch t;
 	private Vector2 vec;
+	// The finger that pressed Acc; its lift stops acceleration wherever it is.
+	private int dedo_acc = -1;
 	
 	private bool do_it_once = true;
 	
@@ -175,9 +177,11 @@ public class RodaTraseira3D : MonoBehaviour {
 			vec.y = Screen.height - vec.y;
 			
 			
-		   if (Input.GetMouseButtonDown(i)) {
+		   // Only the first touch acts as mouse button 0, so a press is seen by its touch phase.
+		   if (t.phase == TouchPhase.Began) {
 			if (AccRect.Contains(vec)) {
 					Debug.Log ("MultiTouch MouseDown Acc"); 
+					dedo_acc = t.fingerId;
 					if (hinge.velocity <= 100) {	
 					my_motor.force = 1000.0f;
 					my_motor.targetVelocity = 100;
@@ -245,7 +249,7 @@ public class RodaTraseira3D : MonoBehaviour {
 		   // braking even without a mouse-up event.
 		   if (t.phase == TouchPhase.Ended ) {
 		   
-		   if (AccRect.Contains(vec)) {
+		   if (AccRect.Contains(vec) || t.fingerId == dedo_acc) {
 					Debug.Log ("MultiTouch MouseUP Acc"); 
 					hinge.useMotor = false;
 					acelerando = false;

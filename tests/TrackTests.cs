@@ -126,6 +126,19 @@ public class ControlTests
         track.Ride(10);
         Frames(10);
         Assert.Equal(0.4f, engine.volume, 3);
+
+        // A second finger leans while the first holds Acc; the first then slides off Acc and lifts.
+        Host.AddTouch(new Touch { position = new Vector2(934, 75), phase = TouchPhase.Stationary });
+        Host.AddTouch(new Touch { fingerId = 1, position = new Vector2(220, 75), phase = TouchPhase.Began });
+        Host.Frame();
+        Assert.Equal(new Vector3(2, 2, 0), track.frame.rigidbody.centerOfMass);
+        Host.AddTouch(new Touch { position = new Vector2(600, 300), phase = TouchPhase.Moved });
+        Host.Frame();
+        Assert.True(Game.acelerando);
+        Host.AddTouch(new Touch { position = new Vector2(600, 300), phase = TouchPhase.Ended });
+        Frames(2);
+        Assert.False(Game.acelerando);
+        Assert.False(track.rearWheel.GetComponent<HingeJoint>().useMotor);
     }
 }
 
