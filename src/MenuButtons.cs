@@ -54,12 +54,18 @@ public class MenuButtons : MonoBehaviour {
 	
 	private int bike_criterios_satisfeitos;
 	
+	// One banner for all the buttons of a scene: later requests keep it, and OnDestroy releases it.
+	private static BannerView bannerView;
+	
     void RequestBanner()
 	{
+		if (bannerView != null) {
+			return;
+		}
  
 		string adUnitId = "YOUR_AD_UNIT_ID";
          
-		BannerView bannerView = new BannerView
+		bannerView = new BannerView
 		(
 		    adUnitId,
 		    AdSize.Banner,
@@ -93,6 +99,14 @@ public class MenuButtons : MonoBehaviour {
         void Awake()
         {
         }
+
+	void OnDestroy()
+	{
+		if (bannerView != null) {
+			bannerView.Destroy();
+			bannerView = null;
+		}
+	}
 
 
 	void OnEnable()

@@ -39,18 +39,23 @@ public class RodaTraseira3D : MonoBehaviour {
 	private Vector2 vec;
 	// The finger that pressed Acc; its lift stops acceleration wherever it is.
 	private int dedo_acc = -1;
+	private BannerView bannerView;
 	
 	private bool do_it_once = true;
 	
 	public _GameSaveLoad_Handler instGameSave_handler = _GameSaveLoad_Handler.Instance;
 	public MySingleton instSingleton = MySingleton.Instance;
 	
+	// One banner for the scene: a second request keeps it, and OnDestroy releases it.
 	private void RequestBanner()
     {
+        if (bannerView != null) {
+            return;
+        }
         string adUnitId = "ca-app-pub-XXXXXXXXXXXXXXXX/XXXXXXXXXX";
  
         // Create a 320x50 banner at the bottom of the screen.
-		BannerView bannerView = new BannerView(adUnitId, AdSize.Banner, AdPosition.Bottom);
+		bannerView = new BannerView(adUnitId, AdSize.Banner, AdPosition.Bottom);
         // Create an empty ad request.
         AdRequest request = new AdRequest.Builder().Build();
         // Load the banner with the request.
@@ -405,6 +410,11 @@ public class RodaTraseira3D : MonoBehaviour {
 			}
 	}
 	
+	void OnDestroy()
+	{
+		bannerView.Destroy();
+	}
+
 	void OnMouseDown()
 	{
 	}

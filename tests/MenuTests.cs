@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using GlobalNameSpace;
+using GoogleMobileAds.Api;
 using UnityEngine;
 using Xunit;
 using static Play;
@@ -58,9 +59,11 @@ public class MenuTests
             earlier.faseX_besttime[1] = 30;
             earlier.savedProgress_Fase = 2;
         });
+        int banners = BannerView.Loaded;
         MenuCube();
         GameObject level1 = Level(1), level3 = Level(3), level12 = Level(12);
         Host.Frame();
+        Assert.Equal(banners + 1, BannerView.Loaded);
         Assert.Equal("1", Child(level1, "zFase_numero").GetComponent<TextMesh>().text);
         foreach (string star in new[] { "estrela_SIM_1", "estrela_SIM_2", "estrela_NO_3" })
             Assert.Equal(-0.8f, Child(level1, star).localPosition.y);
@@ -91,6 +94,8 @@ public class MenuTests
         Click(level1);
         Assert.True(level1.audio.isPlaying);
         Assert.Equal(1, Application.loadedLevel);
+        Host.Frame();
+        Assert.Equal(banners, BannerView.Loaded);
     }
 
     [Fact]

@@ -1,3 +1,4 @@
+using GoogleMobileAds.Api;
 using UnityEngine;
 using Xunit;
 using static Play;
@@ -269,12 +270,15 @@ public class PauseTests
     public void Pause_buttons_load_the_level_or_its_tier_menu(int level, string button, int scene)
     {
         Fresh();
+        int banners = BannerView.Loaded;
         new TrackScene(level);
+        Assert.Equal(banners + 1, BannerView.Loaded);
         Mouse(EventType.MouseDown, "Pause");
         Host.Frame();
         Click(button);
         Assert.Equal(scene, Application.loadedLevel);
         Assert.Equal(1, Time.timeScale);
+        Assert.Equal(banners, BannerView.Loaded);
     }
 
     [Fact]
