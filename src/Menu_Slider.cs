@@ -52,7 +52,7 @@ public class Menu_Slider : MonoBehaviour {
 
 		// An x of exactly 1.4 is taken to mean there is no stored position, so the cube keeps its
 		// scene position.
-		if (instSingleton.menu_position.x != 1.4) {
+		if (instSingleton.menu_position.x != 1.4f) {
 			menu_cube.transform.position = instSingleton.menu_position;
 		}
 		
