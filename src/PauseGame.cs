@@ -30,7 +30,7 @@ public class PauseGame : MonoBehaviour {
 	public MySingleton instSingleton = MySingleton.Instance;
 	
 	private AudioSource[] allAudioSources;
-	private List<AudioSource> audio_em_pausa = new List<AudioSource>();
+	private HashSet<AudioSource> audio_em_pausa = new HashSet<AudioSource>();
 	private float caiu_agora;
 	private bool do_it_once = false;
 	
@@ -39,7 +39,7 @@ public class PauseGame : MonoBehaviour {
 		for (int i = 0; i < allAudioSources.Length; i++)
 		{
 			// Paused, not stopped, and remembered, so that Resume plays on what was playing.
-			if (allAudioSources[i].isPlaying && !audio_em_pausa.Contains(allAudioSources[i])) {
+			if (allAudioSources[i].isPlaying) {
 				audio_em_pausa.Add(allAudioSources[i]);
 			}
 			allAudioSources[i].Pause();
