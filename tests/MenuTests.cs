@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using GlobalNameSpace;
 using GoogleMobileAds.Api;
 using UnityEngine;
 using Xunit;
@@ -347,7 +346,7 @@ public class MenuTests
         // The 30/30 achievement's 50 points are not given again on a later visit, after a restart either.
         Application.LoadLevel(0);
         Host.Frame();
-        MySingleton.Instance = (MySingleton)Activator.CreateInstance(typeof(MySingleton), true);
+        Restart();
         MenuCube();
         Tier(32);
         new GameObject("total_1").AddComponent<TextMesh>().gameObject.AddComponent<StarsTotalMainMenu>();

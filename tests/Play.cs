@@ -17,7 +17,7 @@ static class Play
     {
         Host.Reset();
         Console.SetError(TextWriter.Null);
-        MySingleton.Instance = (MySingleton)Activator.CreateInstance(typeof(MySingleton), true);
+        Restart();
         Application.dataPath = AppContext.BaseDirectory;
         Application.persistentDataPath = Directory.CreateTempSubdirectory("save").FullName;
         return Path.Combine(Application.persistentDataPath, "UserData.xml");
@@ -28,8 +28,11 @@ static class Play
     {
         earlierRun(Game);
         _GameSaveLoad_Handler.Instance.mySaveToXML();
-        MySingleton.Instance = (MySingleton)Activator.CreateInstance(typeof(MySingleton), true);
+        Restart();
     }
+
+    /// <summary>Forgets the shared state, as a restart of the game does; the save stays.</summary>
+    public static void Restart() => MySingleton.Instance = (MySingleton)Activator.CreateInstance(typeof(MySingleton), true);
 
     public static void Frames(int count)
     {
