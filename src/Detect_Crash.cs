@@ -95,13 +95,13 @@ public class Detect_Crash : MonoBehaviour {
 			// Destry all wheels joints
   			Component[] hinges_roda_traseira = roda_traseira.gameObject.GetComponents<HingeJoint>();
 		    foreach (Component hinge in hinges_roda_traseira)
-    			      Destroy(hinge as HingeJoint);
+    			      Destroy(hinge);
 			Component[] hinges_roda_dianteira = roda_dianteira.gameObject.GetComponents<HingeJoint>();
 		    foreach (Component hinge in hinges_roda_dianteira)
-    			      Destroy(hinge as HingeJoint);
+    			      Destroy(hinge);
 			Component[] hinges_h_corpo_3D = h_corpo_3D.gameObject.GetComponents<HingeJoint>();
 		    foreach (Component hinge in hinges_h_corpo_3D)
-    			      Destroy(hinge as HingeJoint);
+    			      Destroy(hinge);
 				  
 				  
 			// destruir todos os joints, que estão ligados aos pedais e do piloto
@@ -124,7 +124,7 @@ public class Detect_Crash : MonoBehaviour {
 			
 			HingeJoint[] destruir_joint_pedal = h_pedais_3D.gameObject.GetComponents<HingeJoint>();
 		    foreach (HingeJoint hinge in destruir_joint_pedal)
-    			      Destroy(hinge as HingeJoint);
+    			      Destroy(hinge);
 		}
 
 

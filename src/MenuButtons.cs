@@ -230,7 +230,7 @@ public class MenuButtons : MonoBehaviour {
 			int qtd_children= transform.childCount;
 			for (int i = 0; i < qtd_children; i++) {
 				bool delete_child = false;
-				string child_name = transform.GetChild(i).name.ToString(); 
+				string child_name = transform.GetChild(i).name; 
 				
 				// Each "estrela_SIM_n" child is moved away once the level has at least n stars,
 				// and each "estrela_NO_n" child once it has fewer than n. For 2 stars this moves
@@ -315,7 +315,7 @@ public class MenuButtons : MonoBehaviour {
 							
 				int qtd_children_ = transform.childCount;
 				for (int i = 0; i < qtd_children_; i++) {
-					string child_name = transform.GetChild(i).name.ToString();
+					string child_name = transform.GetChild(i).name;
 					
 					if (child_name == "zMoldura") {
 						// The frame of the selected bike is tinted gray to mark it as the current

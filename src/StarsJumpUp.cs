@@ -84,7 +84,7 @@ public class StarsJumpUp : MonoBehaviour {
 			
 			audio.Play();
 			
-			iTween.RotateBy(gameObject, iTween.Hash("x", (int)0, "y", 1.0, "easeType", "easeInOutBack", "loopType", "once"));
+			iTween.RotateBy(gameObject, iTween.Hash("x", 0, "y", 1.0, "easeType", "easeInOutBack", "loopType", "once"));
 			// Cleared so the animation and sound start only once per completion.
 			do_it_once = false;
 			}
