@@ -73,14 +73,12 @@ public class PauseGame : MonoBehaviour {
 	{
 		// Scales a coordinate laid out for a 1024x768 screen; the float divisor keeps the ratio
 		// fractional, e.g. 1280 wide gives 1.25.
-		float teste_x = Screen.width/1024f;
-		return value * teste_x;
+		return value * (Screen.width/1024f);
 	}
 	
 	float propy(float value)
 	{
-		float teste_y = Screen.height/768f;
-		return value * teste_y;
+		return value * (Screen.height/768f);
 	}
 	
 	void ShowGUIpause(int windowID)

@@ -71,14 +71,12 @@ public class RodaTraseira3D : MonoBehaviour {
 	{
 		// Integer division: any width under 1024 yields 0 and widths up to 2047 yield 1, unlike
 		// the float version in PauseGame.
-		float teste_x = Screen.width/1024;
-		return value * teste_x;
+		return value * (Screen.width/1024);
 	}
 	
 	float propy(float value)
 	{
-		float teste_y = Screen.height/768;
-		return value * teste_y;
+		return value * (Screen.height/768);
 	}
 	
 	void Start () {
