@@ -101,9 +101,9 @@ public class PauseGame : MonoBehaviour {
 		int meio_da_janela_x = 60;
 		int button_larg_x = 200;
 		int button_larg_y = 100;
-		int button_posx = 50;
+		int button_posy = 50;
 		
-		if (GUI.Button(new Rect(meio_da_janela_x+70, button_posx, button_larg_x, button_larg_y), "Restart", myButtonStyle)) {
+		if (GUI.Button(new Rect(meio_da_janela_x+70, button_posy, button_larg_x, button_larg_y), "Restart", myButtonStyle)) {
 			instSingleton.flagConcluido = false;
 			// The time scale is not reset by a scene load, so the next scene would start frozen.
 			Time.timeScale = 1.0f;
@@ -113,7 +113,7 @@ public class PauseGame : MonoBehaviour {
 		}
 		
 		//Menu
-		if (GUI.Button(new Rect(meio_da_janela_x+button_larg_x+110, button_posx, button_larg_x, button_larg_y), "Menu", myButtonStyle)) {
+		if (GUI.Button(new Rect(meio_da_janela_x+button_larg_x+110, button_posy, button_larg_x, button_larg_y), "Menu", myButtonStyle)) {
 			instSingleton.flagConcluido = false;
 			Time.timeScale = 1.0f;
 			// Levels 1-10, 11-20 and 21-30 map to the menu scenes 31, 32 and 33; a level outside
@@ -130,7 +130,7 @@ public class PauseGame : MonoBehaviour {
 		}
 		
 		//Resume
-		if (GUI.Button(new Rect(meio_da_janela_x+button_larg_x+340, button_posx, button_larg_x, button_larg_y), "Resume", myButtonStyle)) {
+		if (GUI.Button(new Rect(meio_da_janela_x+button_larg_x+340, button_posy, button_larg_x, button_larg_y), "Resume", myButtonStyle)) {
 			// Clearing pause stops OnGUI from drawing the window and setting timeScale back to 0.
 			Time.timeScale = 1.0f;
 			pause = false;
@@ -158,16 +158,16 @@ public class PauseGame : MonoBehaviour {
 		int meio_da_janela_x = 60;
 		int button_larg_x = 200;
 		int button_larg_y = 100;
-		int button_posx = 50;
+		int button_posy = 50;
 		
-		if (GUI.Button(new Rect(meio_da_janela_x+70, button_posx, button_larg_x, button_larg_y), "Restart", myButtonStyle)) {
+		if (GUI.Button(new Rect(meio_da_janela_x+70, button_posy, button_larg_x, button_larg_y), "Restart", myButtonStyle)) {
 			instSingleton.flagConcluido = false;
 			Time.timeScale = 1.0f;
 			Application.LoadLevel(instSingleton.fase_actual);
 		}
 		
 		//Menu
-		if (GUI.Button(new Rect(meio_da_janela_x+button_larg_x+340, button_posx, button_larg_x, button_larg_y), "Menu", myButtonStyle)) {
+		if (GUI.Button(new Rect(meio_da_janela_x+button_larg_x+340, button_posy, button_larg_x, button_larg_y), "Menu", myButtonStyle)) {
 			instSingleton.flagConcluido = false;
 			Time.timeScale = 1.0f;
 			if(instSingleton.fase_actual >=1 && instSingleton.fase_actual <=10 ){
