@@ -719,7 +719,6 @@ public class MenuButtons : MonoBehaviour {
 		}
 		
 		if (!isTitleButton) {
-			GlobalNameSpace.MySingleton instSingleton = GlobalNameSpace.MySingleton.Instance;
 
 		if (isSubMenu_Button) {
 			switch (Numero_Da_Fase) {
