@@ -410,7 +410,10 @@ public class RodaTraseira3D : MonoBehaviour {
 	
 	void OnDestroy()
 	{
-		bannerView.Destroy();
+		// A scene left before Start ran has asked for no banner.
+		if (bannerView != null) {
+			bannerView.Destroy();
+		}
 	}
 
 	void OnMouseDown()
